@@ -1,0 +1,4 @@
+/// <summary>
+/// 消息到达
+/// </summary>
+public delegate void Event_MessageArrivaled(MessageDate msg);
