@@ -1,15 +1,19 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using UnityEngine;
 
 /// <summary>
 /// The start. It does Unity's part: it builds the table's scene in code, as Unity would load it, and
-/// runs its frames in real time.
+/// runs its frames in real time; and the game server's part: it drives the stand-in server.
 /// </summary>
 public static class Program
 {
     public const float Dt = 0.02f;
+    public const byte MySite = 1;
+    public static GameServer Server;
+    static int printed;
 
     static readonly Type[] table = { typeof(DeskPai), typeof(HandsPai), typeof(DachuPai), typeof(CpgPai), typeof(BuhuaPai), typeof(GameRun) };
     static readonly Type[] panels = { typeof(GameMsg), typeof(MessageManage), typeof(uiBtnFunction), typeof(uiDaojishi), typeof(uiEffObj), typeof(uiMainOper),
@@ -18,9 +22,60 @@ public static class Program
 
     public static void Main()
     {
+        Start();
+        EnterDesk(0);
+        Server.Send(3, 2, (byte)2, "");
+        Run(1f);
+    }
+
+    /// <summary>
+    /// Starts the stand-in server, builds the scene and runs its first frame, where the client connects.
+    /// </summary>
+    public static void Start()
+    {
+        Server = new GameServer();
+        GameConfig.ServerPort = Server.Port;
         Build();
-        Run(3f);
-        Console.WriteLine("ran 3 s of frames");
+        Scene.Step(Dt);
+    }
+
+    /// <summary>
+    /// The server's part of a desk entry: the room list, the room, the desk and its four players.
+    /// </summary>
+    public static void EnterDesk(byte deskType)
+    {
+        Server.Send(2, 10, (byte)1, 0, (byte)1, 1000L);
+        Server.Send(2, 11, 1, 1, 0, 0, "");
+        Server.Send(3, 2, (byte)1, "", deskType, "8888", 101, 1, MySite);
+        for (byte site = 0; site < 4; site++)
+            Server.Send(3, 3, (byte)20, site, 100 + site, "玩家" + site, 5000L, (byte)10, (byte)0, 7, (byte)0, (byte)1, (byte)0);
+        Sync();
+    }
+
+    /// <summary>
+    /// Runs frames until the client has handled all that the server sent: it answers 4_11 at once.
+    /// </summary>
+    public static void Sync()
+    {
+        int answers = Count(4, 11);
+        Server.Send(4, 11);
+        for (int i = 0; i < 5000 && Count(4, 11) == answers; i++)
+        {
+            Scene.Step(Dt);
+            Thread.Sleep(1);
+        }
+    }
+
+    /// <summary>A frame as text: "4_21: 1 1 25 0".</summary>
+    public static string Frame(byte[] f)
+    {
+        return f[0] + "_" + f[1] + ":" + string.Concat(f.Skip(2).Select(b => " " + b));
+    }
+
+    public static int Count(byte cmd, byte scmd)
+    {
+        lock (Server.Received)
+            return Server.Received.Count(f => f[0] == cmd && f[1] == scmd);
     }
 
     /// <summary>
@@ -54,6 +109,11 @@ public static class Program
         {
             Scene.Step(Dt);
             Thread.Sleep((int)(Dt * 1000));
+            lock (Server.Received)
+            {
+                for (; printed < Server.Received.Count; printed++)
+                    Console.WriteLine("server got " + Frame(Server.Received[printed]));
+            }
         }
     }
 

@@ -471,6 +471,8 @@ public class GameRun : MonoBehaviour
         // The desk base is the base stake multiplied by the wealth power. For example, a base of 5
         // with a power of 2 gives 10.
         currDeskData.DeskDijin = zhuozidijin * caifu;
+        uiBtnFunction.Self.ShowDijin();
+        uiBtnFunction.Self.ShowDijinAni();
     }
 
 

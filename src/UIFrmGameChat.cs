@@ -1,10 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// 聊天: the table chat.
+/// 聊天: the table chat; a silenced player can't write.
 /// </summary>
 public class UIFrmGameChat : MonoBehaviour
 {
+    [SerializeField] GameObject objInput;
+    [SerializeField] UILabel txtNoChat;
+
     static UIFrmGameChat self = null;
     public static UIFrmGameChat Self { get { return self; } }
 
@@ -14,5 +17,13 @@ public class UIFrmGameChat : MonoBehaviour
             self = this;
     }
 
-    public void NoChat(int val, Player player) { }
+    /// <summary>
+    /// 禁言: 1 silenced (by player, when known), 0 free again
+    /// </summary>
+    public void NoChat(int val, Player player)
+    {
+        objInput.SetActive(val == 0);
+        txtNoChat.gameObject.SetActive(val == 1);
+        txtNoChat.text = player != null ? player.Nick : string.Empty;
+    }
 }

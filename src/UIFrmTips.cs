@@ -5,6 +5,21 @@ using UnityEngine;
 /// </summary>
 public class UIFrmTips : MonoBehaviour
 {
-    public void Show(string text) { }
-    public void Hide() { }
+    [SerializeField] UILabel txtTips;
+
+    void Awake()
+    {
+        Hide();
+    }
+
+    public void Show(string text)
+    {
+        gameObject.SetActive(true);
+        txtTips.text = text;
+    }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
 }

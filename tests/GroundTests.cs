@@ -1,14 +1,12 @@
 using System;
 using UnityEngine;
 using Xunit;
-using static Table;
 
-public class GroundTests
+public class GroundTests : Table
 {
     [Fact]
     public void FloatingScoreRisesThenHidesWhenItsTweenEnds()
     {
-        Frames(0);
         uiFenItem item = Get<uiFenItem[]>(uiUserinfo.Self, "fenItem")[1];
         UILabel label = Get<UILabel>(item, "lbTxt");
         item.Show("+8");
@@ -24,7 +22,6 @@ public class GroundTests
     [Fact]
     public void MenuButtonSlidesThePanelOutAndBackAndTheClockShowsTheTime()
     {
-        Frames(0);
         uiBtnFunction menu = uiBtnFunction.Self;
         Transform panel = Get<GameObject>(menu, "transOther").transform;
         menu.Hide();
