@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -26,6 +27,39 @@ public static class Program
         EnterDesk(0);
         Server.Send(3, 2, (byte)2, "");
         Run(1f);
+        Deal(new byte[] { 1, 1, 2, 3, 5, 7, 9, 11, 12, 13, 21, 22, 31 }, 35);
+        Run(12f);
+        Console.WriteLine("hand after the deal: " + Hand());
+        Server.Send(4, 20, MySite, 0, (byte)29, 60);
+        Run(1f);
+        Majiang tile = MyHand().Last();
+        byte pai = tile.PaiVal;
+        tile.gameObject.SendMessage("OnClick");
+        Server.Send(4, 21, MySite, (byte)PaiOper.OPER_CHUPAI, pai, (byte)0);
+        Run(1f);
+        Console.WriteLine("hand after the discard: " + Hand());
+    }
+
+    /// <summary>
+    /// The server's deal: the local player starts it and gets the hand (13 tiles, or 14 for the banker
+    /// at site 0); the dice show 3 and 4, tile 26 is turned up and gold is the gold card.
+    /// </summary>
+    public static void Deal(byte[] hand, byte gold)
+    {
+        Server.Send(4, 10, MySite, (byte)0, (byte)3, (byte)4, (byte)0, (byte)0, (byte)26, gold, (byte)0, (byte)hand.Length, hand);
+    }
+
+    /// <summary>The local hand's tiles as they lie.</summary>
+    public static List<Majiang> MyHand()
+    {
+        Transform t = GameRun.Self.transform;
+        return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).GetComponent<Majiang>())
+            .Where(m => m != null && m.Hands != null && m.Visible).ToList();
+    }
+
+    public static string Hand()
+    {
+        return string.Join(" ", MyHand().Select(m => m.PaiVal));
     }
 
     /// <summary>
@@ -53,7 +87,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Runs frames until the client has handled all that the server sent: it answers 4_11 at once.
+    /// Runs frames that take no game time until the client has handled all that the server sent: it
+    /// answers 4_11 at once.
     /// </summary>
     public static void Sync()
     {
@@ -61,7 +96,7 @@ public static class Program
         Server.Send(4, 11);
         for (int i = 0; i < 5000 && Count(4, 11) == answers; i++)
         {
-            Scene.Step(Dt);
+            Scene.Step(0f);
             Thread.Sleep(1);
         }
     }

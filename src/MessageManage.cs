@@ -18,7 +18,7 @@ public class MessageManage : MonoBehaviour
     {
         TcpClient client = new TcpClient(GameConfig.ServerHost, GameConfig.ServerPort);
         writer = new BinaryWriter(client.GetStream());
-        Task.Run(() => Receive(new BinaryReader(client.GetStream())));
+        Task.Factory.StartNew(() => Receive(new BinaryReader(client.GetStream())), TaskCreationOptions.LongRunning);
     }
 
     static void Receive(BinaryReader reader)

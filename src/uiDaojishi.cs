@@ -65,9 +65,8 @@ public class uiDaojishi : MonoBehaviour {
 	}
 	public void ShowOperAddTime(float tm)
 	{
-		// Extra time is only added when no countdown is running, and then it adds to the next
-		// ShowOper's duration, which resets it anyway.
-		if(!flgAni)
+		// Extra time lengthens the countdown that is running.
+		if(flgAni)
 			expAniTime+=tm;
 	}
 	public void Hide()

@@ -29,7 +29,7 @@ public class GameServer
                 byte[] frame = reader.ReadBytes(reader.ReadInt32());
                 lock (Received) Received.Add(frame);
             }
-        });
+        }, TaskContinuationOptions.LongRunning);
     }
 
     public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }

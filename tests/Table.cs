@@ -33,6 +33,30 @@ public class Table
             return Program.Server.Received.Skip(mark).Where(f => f[1] != 11).Select(Program.Frame).ToArray();
     }
 
+    /// <summary>A new round at a normal desk: the deal of this hand, the gold card 35, its animation.</summary>
+    public static void Dealt(params byte[] hand)
+    {
+        Program.EnterDesk(0);
+        Program.Deal(hand, 35);
+        Program.Sync();
+        Frames(12f);
+        Program.Sync();
+    }
+
+    public static void Draw(byte pai)
+    {
+        Program.Server.Send(4, 20, Program.MySite, 0, pai, 60);
+        Program.Sync();
+        Frames(0.5f);
+    }
+
+    public static void Oper(byte site, PaiOper oper, byte pai, byte hold = 0)
+    {
+        Program.Server.Send(4, 21, site, (byte)oper, pai, hold);
+        Program.Sync();
+        Frames(0.2f);
+    }
+
     public static int Mark()
     {
         lock (Program.Server.Received) return Program.Server.Received.Count;
