@@ -38,6 +38,47 @@ public static class Program
         Server.Send(4, 21, MySite, (byte)PaiOper.OPER_CHUPAI, pai, (byte)0);
         Run(1f);
         Console.WriteLine("hand after the discard: " + Hand());
+        Server.Send(4, 20, MySite, 0, (byte)5, 58);
+        Server.Send(4, 21, MySite, (byte)PaiOper.OPER_HU, (byte)5, (byte)0);
+        Server.Send(4, 100, (byte)1);
+        Settle(MySite, 1, MySite, 0, -100, 300, -100, -100);
+        Run(12f);
+        Server.Send(4, 100, (byte)2);
+        Run(1f);
+        foreach (string row in Rows())
+            Console.WriteLine("row: " + row);
+    }
+
+    /// <summary>
+    /// The server's settlement (4_50): the winner's and the discarder's sites, the win type (bit 0 self-
+    /// drawn; 0 no winner), protection, then the score of each site in turn. The winner held 5 5 and 21 21 21 and
+    /// won on 5; each site had 1 gold card worth 10 and no gang money.
+    /// </summary>
+    public static void Settle(byte win, long huType, byte dianpao, byte bao, params long[] defen)
+    {
+        List<object> f = new List<object> { (byte)0, (byte)0, 10, 2, 0, (byte)0, (byte)0, (byte)0, win, huType, dianpao, bao,
+            (byte)2, (byte)5, (byte)2, (byte)21, (byte)3, (byte)5, (byte)4 };
+        foreach (long d in defen)
+            f.AddRange(new object[] { 8, (int)d / 10, (byte)1, 10, 0L, d, 0L, (byte)0, (byte)0, (byte)0 });
+        Server.Send(4, 50, f.ToArray());
+    }
+
+    /// <summary>The scoring panel's rows, as their labels show them.</summary>
+    public static string[] Rows()
+    {
+        return Under<uiSfItem>(uiSuanfen.Self.transform)
+            .Select(item => string.Join(" ", Under<UILabel>(item.transform).Select(l => l.text).Where(t => t != ""))).ToArray();
+    }
+
+    /// <summary>The components of a type under an object, in their order.</summary>
+    public static IEnumerable<T> Under<T>(Transform t)
+    {
+        for (int i = 0; i < t.childCount; i++)
+        {
+            T c = t.GetChild(i).GetComponent<T>();
+            if (c != null) yield return c;
+            foreach (T below in Under<T>(t.GetChild(i))) yield return below;
+        }
     }
 
     /// <summary>
@@ -52,9 +93,7 @@ public static class Program
     /// <summary>The local hand's tiles as they lie.</summary>
     public static List<Majiang> MyHand()
     {
-        Transform t = GameRun.Self.transform;
-        return Enumerable.Range(0, t.childCount).Select(i => t.GetChild(i).GetComponent<Majiang>())
-            .Where(m => m != null && m.Hands != null && m.Visible).ToList();
+        return Under<Majiang>(GameRun.Self.transform).Where(m => m.Hands != null && m.Visible).ToList();
     }
 
     public static string Hand()

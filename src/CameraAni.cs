@@ -34,9 +34,12 @@ public class CameraAni : MonoBehaviour
         TweenPosition.Begin(gameObject, 1f, homePos);
     }
 
+    /// <summary>
+    /// open: the 3D view is open now, so it closes; else it opens.
+    /// </summary>
     public void Open_Acc_Camera(bool open)
     {
-        TweenRotation.Begin(gameObject, 0.5f, Quaternion.Euler(open ? 30f : 0f, 0f, 0f));
+        TweenRotation.Begin(gameObject, 0.5f, Quaternion.Euler(open ? 0f : 30f, 0f, 0f));
     }
 
     public void Shake(PaiOper oper)

@@ -423,8 +423,8 @@ public class GameMsg : MonoBehaviour
             msg.ReadByte();
         }
 
-        // Values 0 to 3 all count as protected, which takes in every value listed in the comment.
-        ret.baoHu = (msg.ReadByte() <= 3 ? true : false); //0.没有保护 1.可以关闭保护 2.不能关闭保护
+        // 1 and 2 are the two protected states; 0 is none.
+        ret.baoHu = (msg.ReadByte() > 0 ? true : false); //0.没有保护 1.可以关闭保护 2.不能关闭保护
 
         byte count = msg.ReadByte();
         ret.MyHandsPai = new List<byte[]>();
