@@ -100,10 +100,16 @@ public class HandsPai : MonoBehaviour
         Show(seat);
     }
 
+    /// <summary>
+    /// The move's tiles leave the hand; the local gold card left it when it was played.
+    /// </summary>
     public void HideOperPai(byte seat, PaiOper oper, byte pai)
     {
-        foreach (byte p in PaiArr.HandPai(oper, pai))
-            Take(seat, p);
+        if (seat != 0 || (oper != PaiOper.OPER_LAIZIG && oper != PaiOper.OPER_PIZI))
+        {
+            foreach (byte p in PaiArr.HandPai(oper, pai))
+                Take(seat, p);
+        }
         Show(seat);
     }
 

@@ -58,7 +58,7 @@ public class RoundTests : Table
     }
 
     [Fact]
-    public void AnotherSeatsDiscardOffersPengChiOnlyFromTheSeatBeforeAndPassesTheGoldCard()
+    public void AnotherSeatsDiscardOffersPengChiOnlyFromTheSeatBeforeAndPassesTheGoldCardAndTheLocalGoldCardLeavesOnce()
     {
         Dealt(7, 7, 11, 12, 35, 35, 1, 2, 3, 21, 22, 23, 31);
         int mark = Mark();
@@ -75,6 +75,17 @@ public class RoundTests : Table
         Oper(2, PaiOper.OPER_CHUPAI, 35);
         Sync();
         Assert.Equal(new[] { "4_21: 1 19 7 0", "4_21: 1 19 13 0", "4_21: 1 19 13 0", "4_21: 1 19 35 0" }, Sent(mark));
+
+        Draw(29);
+        uiGameOper.Self.sm_oper_click(MJHelper.GOLD);
+        Oper(MySite, PaiOper.OPER_CHUPAI, 35, 1 << MJHelper.GOLD);
+        Assert.Single(MyHand(), m => m.PaiVal == 35);
+        Assert.Equal(1, GameRun.Self.GetComponent<BuhuaPai>().getGoldCardNum(0));
+        Draw(33);
+        mark = Mark();
+        MyHand().Last().gameObject.SendMessage("OnClick");
+        Sync();
+        Assert.Equal(new[] { "4_21: 1 1 33 0" }, Sent(mark));
     }
 
     [Fact]
