@@ -53,4 +53,13 @@ public class BuhuaPai : MonoBehaviour
         pais[seat].Add(pai);
         PaiArr.Lay(paiArr[seat], transform, pais[seat]);
     }
+
+    /// <summary>
+    /// 断线重连: each seat's flowers go aside beside the gold cards it has set aside.
+    /// </summary>
+    public void ReConncet(List<byte>[] buhua)
+    {
+        for (byte i = 0; i < 4; i++)
+            buhua[i].ForEach(p => ShowOper(i, PaiOper.OPER_BUHUA, p));
+    }
 }

@@ -69,7 +69,7 @@ public class CpgPai : MonoBehaviour
         {
             opers[i].Clear();
             for (int j = 0; j < pais[i].Count; j++)
-                opers[i].Add(new PlayerOper { Oper = kinds[i][j], Pai = pais[i][j] });
+                ShowOper(i, kinds[i][j], pais[i][j], false);
             Show(i);
         }
     }

@@ -829,6 +829,7 @@ public class GameRun : MonoBehaviour
         playerCpgPai.ReConnect(p_huArr, c_cpg);
         playerDeskPai.ReConncet(zhuangidx, saizi, leftNum, gangNum, goldCardVal, pz);
         playerDachupai.ReConncet(d_dachuArr, nextidx);
+        playerBuhuaPai.ReConncet(b_buhuaarr);
         List<byte> gold = new List<byte>();
         gold.Add(goldCardVal);
         mjHelper.ReConncet(gold, null, mypai, p_huArr[0], c_cpg[0]);

@@ -130,13 +130,15 @@ public class EndTests : Table
     }
 
     [Fact]
-    public void ReconnectRebuildsTheTableFromTheLogAndPassesWhenWaitedFor()
+    public void ReconnectRebuildsTheTableFromTheLogWithFlowersAndAddedGangsAndPassesWhenWaitedFor()
     {
         EnterDesk(0);
         int mark = Mark();
         Server.Send(4, 60, MySite, new byte[] { 13, 4, 10, 13 }, (byte)1, (byte)2, (byte)2, (byte)1, (byte)3, (byte)1,
-            new byte[] { 3, 4, 0, 0 }, (byte)26, (byte)1, (byte)35, (byte)0, (byte)6,
+            new byte[] { 3, 4, 0, 0 }, (byte)26, (byte)1, (byte)35, (byte)0, (byte)12,
             new byte[] { 1, 2, 9, 0 }, new byte[] { 7, 3, 9, 0 }, new byte[] { 1, 3, 9, 0 }, new byte[] { 1, 3, 9, 0 },
+            new byte[] { 13, 1, 51, 0 }, new byte[] { 13, 2, 52, 0 }, new byte[] { 7, 1, 28, 0 }, new byte[] { 1, 1, 28, 0 },
+            new byte[] { 1, 1, 28, 0 }, new byte[] { 9, 1, 28, 0 },
             new byte[] { 1, 1, 35, 0 }, new byte[] { 1, 0, 22, 0 }, (byte)2, (byte)50, (byte)0, 10);
         Sync();
         Assert.Equal("1 1 2 3", Hand());
@@ -144,7 +146,11 @@ public class EndTests : Table
         Assert.Equal(new byte[] { 9 }, dachu[1]);
         Assert.Equal(new byte[] { 22 }, dachu[3]);
         Assert.Equal(PaiOper.OPER_PENG, GameRun.Self.GetComponent<CpgPai>().getPlayerOper(2).Single().Oper);
-        Assert.Equal(1, GameRun.Self.GetComponent<BuhuaPai>().getGoldCardNum(0));
+        List<byte>[] aside = Get<List<byte>[]>(GameRun.Self.GetComponent<BuhuaPai>(), "pais");
+        Assert.Equal(new byte[] { 35, 51 }, aside[0]);
+        Assert.Equal(new byte[] { 52 }, aside[1]);
+        Assert.Equal(PaiOper.OPER_BGANG, GameRun.Self.GetComponent<CpgPai>().getPlayerOper(0).Single().Oper);
+        Assert.Equal(4, Get<List<Majiang>[]>(GameRun.Self.GetComponent<CpgPai>(), "paiArr")[0].Count(m => m.Visible));
         Assert.Equal(new[] { "4_22: 1 0", "4_21: 1 19 0 0" }, Sent(mark));
     }
 
