@@ -207,7 +207,7 @@ public class uiBtnFunction : MonoBehaviour {
 			IntPtr intPtr = jc1.GetRawClass();
 			// A null raw class pointer means the Java class was not found, so no share text is
 			// returned.
-			if (intPtr.ToInt32() == 0)
+			if (intPtr == IntPtr.Zero)
 			{
 				return null;
 			}
@@ -254,6 +254,8 @@ public class uiBtnFunction : MonoBehaviour {
 		transOther.SetActive(false);
 		isOnclick=true;
 		shotName=GameConfig.GameName+".png";
+		// An earlier capture is removed first, so the wait below is for this one.
+		File.Delete(Application.persistentDataPath+"/"+shotName);
 		UnityEngine.Application.CaptureScreenshot(shotName);
 		yield return new WaitForEndOfFrame();
 		ShareIcon.SetActive(false);
@@ -280,7 +282,7 @@ public class uiBtnFunction : MonoBehaviour {
 			
 			IntPtr intPtr = jc1.GetRawClass();
 				
-			if (intPtr.ToInt32() == 0)
+			if (intPtr == IntPtr.Zero)
 			{
 				yield break;
 			}
