@@ -27,9 +27,13 @@ public class GameMsg : MonoBehaviour
             self = this;
         }
 
-        // The handler is added on every Awake and never removed in this class, so a destroyed
-        // instance would stay subscribed.
+        // The handler is added on every Awake and removed in OnDestroy.
         MessageLogic.event_MessageArrivaled += new Event_MessageArrivaled(DealGameMsg);
+    }
+
+    void OnDestroy()
+    {
+        MessageLogic.event_MessageArrivaled -= new Event_MessageArrivaled(DealGameMsg);
     }
 
     void DealGameMsg(MessageDate msg)

@@ -91,6 +91,14 @@ public class GameRun : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        MessageLogic.event_DecodeMsg_2_11 -= MessageLogic_event_DecodeMsg_2_11;
+        MessageLogic.event_Desk -= MessageLogic_event_Desk;
+        MessageLogic.event_DeskPlayerChangeInfo -= MessageLogic_event_DeskPlayerChangeInfo;
+        MessageLogic.event_DecodeMsg_2_75 -= MessageLogic_event_DecodeMsg_2_75;
+    }
+
     private void GetimgCallback(int ret, Texture2D Tex, object arg)
     {
         // Only a successful result (0) for the request tagged 3 changes the advertisement.

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -197,17 +196,6 @@ public class EndTests : Table
         Assert.False(Get<GameObject>(menu, "ShareIcon").activeSelf);
     }
 
-    /// <summary>Runs the table's Start again, as a new table would, and takes back the handlers it adds twice.</summary>
-    static void StartTableAgain()
-    {
-        GameRun run = GameRun.Self;
-        typeof(GameRun).GetMethod("Start", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(run, null);
-        foreach (EventInfo e in typeof(MessageLogic).GetEvents().Where(e => e.Name != "event_MessageArrivaled"))
-            e.RemoveEventHandler(null, Delegate.CreateDelegate(e.EventHandlerType, run, "MessageLogic_" + e.Name));
-        EventInfo h = typeof(HandsPai).GetEvent("eventsHandsPai");
-        h.RemoveEventHandler(run.GetComponent<HandsPai>(), Delegate.CreateDelegate(h.EventHandlerType, run, "playerHandsPai_eventsHandsPai"));
-    }
-
     [Fact]
     public void AdPictureComesFromImgDataPathOrThroughTheCallbackAndFalseLoadsNothing()
     {
@@ -215,7 +203,7 @@ public class EndTests : Table
         string local = GameConfig.ImgDataPath + OperWWW.Room_AdName[3];
         File.Delete(local);
         ad.material.mainTexture = null;
-        StartTableAgain();
+        LoadAgain();
         Assert.Null(ad.material.mainTexture);
         for (int i = 0; i < 1000 && ad.material.mainTexture == null; i++)
         {
@@ -226,13 +214,13 @@ public class EndTests : Table
         Assert.True(File.Exists(local));
 
         ad.material.mainTexture = null;
-        StartTableAgain();
+        LoadAgain();
         Assert.NotNull(ad.material.mainTexture);
 
         string name = OperWWW.Room_AdName[3];
         OperWWW.Room_AdName[3] = "false";
         ad.material.mainTexture = null;
-        StartTableAgain();
+        LoadAgain();
         Frames(0.1f);
         OperWWW.Room_AdName[3] = name;
         Assert.Null(ad.material.mainTexture);

@@ -48,6 +48,19 @@ public class NetworkTests : Table
     }
 
     [Fact]
+    public void TheTableAndGameMsgLoadedAgainHandleEachMessageOnce()
+    {
+        Dealt(1, 1, 2, 3, 5, 7, 9, 11, 12, 13, 21, 22, 31);
+        LoadAgain();
+        int mark = Mark();
+        Draw(29);
+        Server.Send(3, 2, (byte)2, "");
+        Sync();
+        Assert.Equal(14, MyHand().Count);
+        Assert.Equal(new[] { "4_1: 20" }, Sent(mark));
+    }
+
+    [Fact]
     public void PlayersJoiningLeavingAndChangingOnACreatedDeskShowHideAndRefreshTheirSeat()
     {
         EnterDesk(1);

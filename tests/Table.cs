@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -55,6 +56,22 @@ public class Table
         Program.Server.Send(4, 21, site, (byte)oper, pai, hold);
         Program.Sync();
         Frames(0.2f);
+    }
+
+    /// <summary>
+    /// A scene loaded again: Unity destroys GameMsg and the table and wakes new ones; here the same
+    /// ones wake again, and the hand's own event, which goes with its object in Unity, is taken back.
+    /// </summary>
+    public static void LoadAgain()
+    {
+        GameRun run = GameRun.Self;
+        foreach ((object o, string wake) in new (object, string)[] { (GameMsg.Self, "Awake"), (run, "Start") })
+        {
+            o.GetType().GetMethod("OnDestroy", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, null);
+            o.GetType().GetMethod(wake, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, null);
+        }
+        EventInfo h = typeof(HandsPai).GetEvent("eventsHandsPai");
+        h.RemoveEventHandler(run.GetComponent<HandsPai>(), Delegate.CreateDelegate(h.EventHandlerType, run, "playerHandsPai_eventsHandsPai"));
     }
 
     public static int Mark()
