@@ -452,7 +452,7 @@ public class GameMsg : MonoBehaviour
         byte lastpai = msg.ReadByte();
         // A winner whose discarder is themselves means self-drawn; the winning tile is taken out
         // of its group and shown on its own.
-        if (ret.dianpaosite[ret.WinIdx] == ret.WinIdx)
+        if (ret.WinIdx < 4 && ret.dianpaosite[ret.WinIdx] == ret.WinIdx)
         {
             for (int i = 0; i < ret.MyHandsPai.Count; i++)
             {
@@ -488,7 +488,7 @@ public class GameMsg : MonoBehaviour
 
         byte playercou = msg.ReadByte(); //玩家数量
         byte[] playSiteIds = new byte[playercou];
-        if (ret.dianpaosite[ret.WinIdx] == 0 && ret.baoHu == true)
+        if (ret.WinIdx < 4 && ret.dianpaosite[ret.WinIdx] == 0 && ret.baoHu == true)
         {
             DayTaskWWW.Self.T37();
         }
