@@ -60,6 +60,7 @@ public class UIpaixing : MonoBehaviour {
                                     // an extra slot but adds no width.
                                     if (l == 1)
                                     {
+                                        maJiang[j].SetLaizi(laizPiVal);
                                         j++;
                                         maJiang[j].Visible = true;
                                         maJiang[j].PaiVal = value[i][0];
@@ -72,6 +73,7 @@ public class UIpaixing : MonoBehaviour {
                                     maJiang[j].transform.localEulerAngles = new Vector3(45, 180, 0);
                                     if (l == 1)
                                     {
+                                        maJiang[j].SetLaizi(laizPiVal);
                                         j++;
                                         maJiang[j].Visible = true;
                                         maJiang[j].PaiVal = value[i][0];
