@@ -57,7 +57,7 @@ public class BuhuaPai : MonoBehaviour
     /// <summary>
     /// 断线重连: each seat's flowers go aside beside the gold cards it has set aside.
     /// </summary>
-    public void ReConncet(List<byte>[] buhua)
+    public void ReConnect(List<byte>[] buhua)
     {
         for (byte i = 0; i < 4; i++)
             buhua[i].ForEach(p => ShowOper(i, PaiOper.OPER_BUHUA, p));

@@ -69,7 +69,7 @@ public class DachuPai : MonoBehaviour
     /// <summary>
     /// next: the seat whose last discard is in play (100: none)
     /// </summary>
-    public void ReConncet(List<byte>[] dachuArr, byte next)
+    public void ReConnect(List<byte>[] dachuArr, byte next)
     {
         for (byte i = 0; i < 4; i++)
         {

@@ -72,7 +72,7 @@ public class DeskPai : MonoBehaviour
         left.RemoveAt(index);
     }
 
-    public void ReConncet(byte zhuang, byte[] saizi, byte leftNum, int gangNum, byte gold, byte pz)
+    public void ReConnect(byte zhuang, byte[] saizi, byte leftNum, int gangNum, byte gold, byte pz)
     {
         Init();
         SetSaiziArr(zhuang, saizi);

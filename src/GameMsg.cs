@@ -582,8 +582,8 @@ public class GameMsg : MonoBehaviour
         List<byte> setCaifuLai = new List<byte>();
         //先读取小财神
         byte tian = msg.ReadByte();
-        byte conut = msg.ReadByte();
-        for (int i = 0; i < conut; i++)
+        byte count = msg.ReadByte();
+        for (int i = 0; i < count; i++)
         {
             byte pai = msg.ReadByte();
             bankerPossLaizi.Add(pai);
@@ -616,10 +616,10 @@ public class GameMsg : MonoBehaviour
         GameRun.Self.ZhuangSiteID = zhuangsiteID;
         byte zhuangpos = Desk.GetPlayerIndexBySiteId(zhuangsiteID);
 
-        int curGownxian = (int)msg.ReadInt32(); //传过来的是与财神的公献值
+        int curGongxian = (int)msg.ReadInt32(); //传过来的是与财神的公献值
         int gxRate = Desk.BaseRate; //总的要除以的值
         // bankerPossLaizi[0] throws if the server sends a wildcard count of 0.
-        GameRun.Self.G_ReConnect(cardArr, myHandsPai, playCount, zhuangpos, DeskPai, curGownxian, gxRate, pengList, siteId, BackLaizi, bankerPossLaizi[0], tian);
+        GameRun.Self.G_ReConnect(cardArr, myHandsPai, playCount, zhuangpos, DeskPai, curGongxian, gxRate, pengList, siteId, BackLaizi, bankerPossLaizi[0], tian);
     }
     void DealMsg_4_100(MessageDate msg)
     {

@@ -164,7 +164,7 @@ public class GameRun : MonoBehaviour
         ctrCamera.Begin();
     }
 
-    void MessageLogic_event_DecodeMsg_2_75(int itemid, int num, int effictid, int use_uid, int usetarget_uid, int cointype, int coinval, int len, string desc)
+    void MessageLogic_event_DecodeMsg_2_75(int itemid, int num, int effectid, int use_uid, int usetarget_uid, int cointype, int coinval, int len, string desc)
     {
         Player player = Desk.GetPlayerByID(use_uid);
         Player player2 = Desk.GetPlayerByID(usetarget_uid);
@@ -684,7 +684,7 @@ public class GameRun : MonoBehaviour
         // Rebuilds the table after a reconnect from the server's action log. Each dachuArr entry
         // is read as {operation, site id, tile}, and site ids are mapped to local player indices
         // through sites. An entry whose operation is 0 is skipped.
-        int toptalCount = dachuArr.Count;
+        int totalCount = dachuArr.Count;
         int gangNum = 0;
         DayTaskWWW.Self.NewGame();
         playerBuhuaPai.setGoldCard(goldCardVal);
@@ -731,17 +731,17 @@ public class GameRun : MonoBehaviour
             c_cpg[i] = new List<PaiOper>();
         }
 
-        for (int i = 0; i < toptalCount; i++)
+        for (int i = 0; i < totalCount; i++)
         {
             // Chi, peng and gang entries clear the operation byte of the entries that follow them.
             // This keeps those tiles from being replayed a second time as separate discards.
             if (dachuArr[i][0] > 0)
             {
-                PaiOper acitonType = (PaiOper)dachuArr[i][0];
+                PaiOper actionType = (PaiOper)dachuArr[i][0];
                 byte actionSiteidx = sites[dachuArr[i][1]];
                 byte formidx;
                 byte val = dachuArr[i][2];
-                switch (acitonType)
+                switch (actionType)
                 {
                     case PaiOper.OPER_CHUPAI:
                         // A discarded gold card is not placed among the discards. It is shown on
@@ -754,7 +754,7 @@ public class GameRun : MonoBehaviour
                         else
                         {
                             d_dachuArr[actionSiteidx].Add(val);
-                            mjHelper.Re_Oper(actionSiteidx, acitonType, val);
+                            mjHelper.Re_Oper(actionSiteidx, actionType, val);
                         }
                         break;
                     case PaiOper.OPER_CHI_L:
@@ -777,39 +777,39 @@ public class GameRun : MonoBehaviour
                             formval = dachuArr[i + 2][2];
                         }
                         p_huArr[formidx].Add(formval);
-                        c_cpg[formidx].Add(acitonType);
+                        c_cpg[formidx].Add(actionType);
                         dachuArr[i + 1][0] = 0;
                         dachuArr[i + 2][0] = 0;
-                        mjHelper.Re_Oper(formidx, acitonType, formval);
+                        mjHelper.Re_Oper(formidx, actionType, formval);
                         break;
                     case PaiOper.OPER_MGANG:
                         // A melded gang takes the next three entries. The meld tile is the acting
                         // entry's own value.
                         formidx = sites[dachuArr[i + 1][1]];
                         p_huArr[formidx].Add(val);
-                        c_cpg[formidx].Add(acitonType);
+                        c_cpg[formidx].Add(actionType);
                         dachuArr[i + 1][0] = 0;
                         dachuArr[i + 2][0] = 0;
                         dachuArr[i + 3][0] = 0;
                         // gangNum counts gangs and flower replacements, and is passed to the desk
                         // wall. Each of these draws a tile from the wall.
                         gangNum++;
-                        mjHelper.Re_Oper(formidx, acitonType, val);
+                        mjHelper.Re_Oper(formidx, actionType, val);
                         break;
                     case PaiOper.OPER_BGANG:
                         p_huArr[actionSiteidx].Add(val);
-                        c_cpg[actionSiteidx].Add(acitonType);
+                        c_cpg[actionSiteidx].Add(actionType);
                         gangNum++;
-                        mjHelper.Re_Oper(actionSiteidx, acitonType, val);
+                        mjHelper.Re_Oper(actionSiteidx, actionType, val);
                         break;
                     case PaiOper.OPER_AGANG:
                         p_huArr[actionSiteidx].Add(val);
-                        c_cpg[actionSiteidx].Add(acitonType);
+                        c_cpg[actionSiteidx].Add(actionType);
                         dachuArr[i + 1][0] = 0;
                         dachuArr[i + 2][0] = 0;
                         dachuArr[i + 3][0] = 0;
                         gangNum++;
-                        mjHelper.Re_Oper(actionSiteidx, acitonType, val);
+                        mjHelper.Re_Oper(actionSiteidx, actionType, val);
                         break;
                     case PaiOper.OPER_PIZI:
                     case PaiOper.OPER_LAIZIG:
@@ -819,7 +819,7 @@ public class GameRun : MonoBehaviour
                     case PaiOper.OPER_BUHUA:
                         b_buhuaarr[actionSiteidx].Add(val);
                         gangNum++;
-                        mjHelper.Re_Oper(actionSiteidx, acitonType, val);
+                        mjHelper.Re_Oper(actionSiteidx, actionType, val);
                         break;
                     default:
                         break;
@@ -833,14 +833,14 @@ public class GameRun : MonoBehaviour
         {
             nextidx = sites[dachuArr[dachuArr.Count - 1][1]];
         }
-        playerHandsPai.ReConncet(hands, mypai);
+        playerHandsPai.ReConnect(hands, mypai);
         playerCpgPai.ReConnect(p_huArr, c_cpg);
-        playerDeskPai.ReConncet(zhuangidx, saizi, leftNum, gangNum, goldCardVal, pz);
-        playerDachupai.ReConncet(d_dachuArr, nextidx);
-        playerBuhuaPai.ReConncet(b_buhuaarr);
+        playerDeskPai.ReConnect(zhuangidx, saizi, leftNum, gangNum, goldCardVal, pz);
+        playerDachupai.ReConnect(d_dachuArr, nextidx);
+        playerBuhuaPai.ReConnect(b_buhuaarr);
         List<byte> gold = new List<byte>();
         gold.Add(goldCardVal);
-        mjHelper.ReConncet(gold, null, mypai, p_huArr[0], c_cpg[0]);
+        mjHelper.ReConnect(gold, null, mypai, p_huArr[0], c_cpg[0]);
         uiBtnFunction.Self.ShowGoldCard();
         // With waitfor 1, the local player is to act on lastpai, so self-draw options and the
         // countdown are restored. With waitfor 2, a pass is sent at once.
@@ -903,10 +903,10 @@ public class GameRun : MonoBehaviour
     public void G_Huangzhuang()
     {
         uiMainOper.Self.Hide();
-        StartCoroutine(huanzhaung());
+        StartCoroutine(huangzhuang());
     }
 
-    IEnumerator huanzhaung()
+    IEnumerator huangzhuang()
     {
         EffectHelper.Self.ShowEffect(EffectNameIndex.Huang, gameObject.transform, 5f);
         yield return 0;
@@ -981,7 +981,7 @@ public class GameRun : MonoBehaviour
     /// <summary>
     /// 弃牌动画
     /// </summary>
-    IEnumerator playQipaiAni(byte palyeridx, PaiOper oper, byte pai)
+    IEnumerator playQipaiAni(byte playerIndex, PaiOper oper, byte pai)
     {
        playerDachupai.ClearDachu();
        // 找牌
@@ -991,13 +991,13 @@ public class GameRun : MonoBehaviour
         if (oper == 0)
         {
             playerDeskPai.Fapai(1,true);
-            playerHandsPai.Qipai(palyeridx, oper, pai);
+            playerHandsPai.Qipai(playerIndex, oper, pai);
         }
         else if (oper == PaiOper.OPER_HAIDILAO)
         {
             playerDeskPai.Fapai(1, true);
-            playerHandsPai.Qipai(palyeridx, oper, pai);
-            if (palyeridx == 0)
+            playerHandsPai.Qipai(playerIndex, oper, pai);
+            if (playerIndex == 0)
             {
                 playerHandsPai.OpenEvents(false);
             }
@@ -1009,18 +1009,18 @@ public class GameRun : MonoBehaviour
             // The false flag on replacement draws matches the gang and flower cases, which take
             // the tile from the other end of the wall.
             playerDeskPai.Fapai(1, false);
-            playerHandsPai.Qipai(palyeridx, oper, pai);
-            if (palyeridx == 0)
+            playerHandsPai.Qipai(playerIndex, oper, pai);
+            if (playerIndex == 0)
             {
                 playerHandsPai.OpenEvents(false);
                 yield return new WaitForSeconds(0.3f);
             }
         }
-        if (palyeridx == 0)
+        if (playerIndex == 0)
         {
             if (oper == PaiOper.OPER_HAIDILAO)
             {
-                mjHelper.CheckHaidinao(pai);
+                mjHelper.CheckHaidilao(pai);
                 uiGameOper.Self.CheckOper(true, pai);
             }
             else

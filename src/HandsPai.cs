@@ -216,7 +216,7 @@ public class HandsPai : MonoBehaviour
         }
     }
 
-    public void ReConncet(byte[] counts, List<byte> mine)
+    public void ReConnect(byte[] counts, List<byte> mine)
     {
         for (byte i = 1; i < 4; i++)
         {

@@ -172,7 +172,7 @@ public class MJHelper
     /// <summary>
     /// 海底捞: hu on the last tile.
     /// </summary>
-    public void CheckHaidinao(byte pai)
+    public void CheckHaidilao(byte pai)
     {
         Clear();
         CheckHu(haidiMask, pai);
@@ -191,7 +191,7 @@ public class MJHelper
             uiGameOper.Self.CheckOper(hands.Count % 3 != 2, pai);
     }
 
-    public void ReConncet(List<byte> laizi, List<byte> caifu, List<byte> mine, List<byte> cpgPai, List<PaiOper> cpgOper)
+    public void ReConnect(List<byte> laizi, List<byte> caifu, List<byte> mine, List<byte> cpgPai, List<PaiOper> cpgOper)
     {
         SetLaizi(laizi, caifu);
         hands = new List<byte>(mine);

@@ -9,7 +9,7 @@ public static class MessageLogic
     public delegate void DecodeMsg_2_11(int ret, int opt, CurrRoomInfo roomInfo, string desc);
     public delegate void DeskEvent(int type, string desc);
     public delegate void DeskPlayerChangeInfo(Player p, int type);
-    public delegate void DecodeMsg_2_75(int itemid, int num, int effictid, int use_uid, int usetarget_uid, int cointype, int coinval, int len, string desc);
+    public delegate void DecodeMsg_2_75(int itemid, int num, int effectid, int use_uid, int usetarget_uid, int cointype, int coinval, int len, string desc);
 
     public static event Event_MessageArrivaled event_MessageArrivaled;
     public static event DecodeMsg_2_11 event_DecodeMsg_2_11;

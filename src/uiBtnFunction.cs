@@ -239,10 +239,10 @@ public class uiBtnFunction : MonoBehaviour {
 		if (!haveInitStr ) {
 			haveInitStr = true;
 			if(Application.platform == RuntimePlatform.Android){
-				string[] retStre = getShareString ();
-				if (retStre != null && retStre.Length > 1) {
-					shareText [0].text = retStre [0];
-					shareText [1].text = retStre [1];
+				string[] retStr = getShareString ();
+				if (retStr != null && retStr.Length > 1) {
+					shareText [0].text = retStr [0];
+					shareText [1].text = retStr [1];
 				}
 			}	
 		}

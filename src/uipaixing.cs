@@ -31,8 +31,8 @@ public class UIpaixing : MonoBehaviour {
             int j;
             float totalWidth=0;
             j = 0;
-            List<byte> laizPiVal = new List<byte>();
-            laizPiVal.Add(PaiArr.getGoldCard);
+            List<byte> laiziPaiVal = new List<byte>();
+            laiziPaiVal.Add(PaiArr.getGoldCard);
             // Groups are walked from last to first, so value[0] is placed last, at the right end
             // after an extra gap.
             for (i = value.Count-1; i >= 0; --i)
@@ -60,7 +60,7 @@ public class UIpaixing : MonoBehaviour {
                                     // an extra slot but adds no width.
                                     if (l == 1)
                                     {
-                                        maJiang[j].SetLaizi(laizPiVal);
+                                        maJiang[j].SetLaizi(laiziPaiVal);
                                         j++;
                                         maJiang[j].Visible = true;
                                         maJiang[j].PaiVal = value[i][0];
@@ -73,7 +73,7 @@ public class UIpaixing : MonoBehaviour {
                                     maJiang[j].transform.localEulerAngles = new Vector3(45, 180, 0);
                                     if (l == 1)
                                     {
-                                        maJiang[j].SetLaizi(laizPiVal);
+                                        maJiang[j].SetLaizi(laiziPaiVal);
                                         j++;
                                         maJiang[j].Visible = true;
                                         maJiang[j].PaiVal = value[i][0];
@@ -87,7 +87,7 @@ public class UIpaixing : MonoBehaviour {
                                     break;
                             }
 
-                            maJiang[j].SetLaizi(laizPiVal);
+                            maJiang[j].SetLaizi(laiziPaiVal);
                             // Each tile advances the row by 31 units. A 3-tile group then adds a
                             // 15-unit gap, so it spans 31*3+15 = 108.
                             totalWidth += bInterval;
@@ -107,7 +107,7 @@ public class UIpaixing : MonoBehaviour {
                             maJiang[j].transform.localPosition = new Vector3(totalWidth, 0, 0);
                             maJiang[j].transform.localEulerAngles = new Vector3(90, 0, 0);
                             maJiang[j].transform.localScale = new Vector3(100, 100, 100);
-                            maJiang[j].SetLaizi(laizPiVal);
+                            maJiang[j].SetLaizi(laiziPaiVal);
                             totalWidth += bInterval;
                             j++;
                         }
@@ -125,7 +125,7 @@ public class UIpaixing : MonoBehaviour {
                         maJiang[j].transform.localPosition = new Vector3(totalWidth, 0, 0);
                         maJiang[j].transform.localEulerAngles = new Vector3(90, 0, 0);
                         maJiang[j].transform.localScale = new Vector3(100, 100, 100);
-                        maJiang[j].SetLaizi(laizPiVal);
+                        maJiang[j].SetLaizi(laiziPaiVal);
                         totalWidth += bInterval;
                         j++;
                     }
