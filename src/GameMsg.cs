@@ -181,19 +181,19 @@ public class GameMsg : MonoBehaviour
 
         GameRun.Self.ZhuangSiteID = zhuangSiteID;
 
-        byte[] caifuPai = new byte[4];
-        caifuPai[0] = msg.ReadByte();
-        caifuPai[1] = msg.ReadByte();
-        caifuPai[2] = msg.ReadByte();
-        caifuPai[3] = msg.ReadByte();
+        byte[] saizi = new byte[4];
+        saizi[0] = msg.ReadByte();
+        saizi[1] = msg.ReadByte();
+        saizi[2] = msg.ReadByte();
+        saizi[3] = msg.ReadByte();
 
-        byte[] tian23bei = new byte[2];
-        tian23bei[0] = msg.ReadByte();
-        tian23bei[1] = msg.ReadByte();
+        byte[] goldCardVal = new byte[2];
+        goldCardVal[0] = msg.ReadByte();
+        goldCardVal[1] = msg.ReadByte();
         List<byte> bankerPossLaizi = new List<byte>();
         // Only the second of the two bytes read just above is passed to PaiArr as the wildcard
         // candidate; the caifu list stays empty.
-        bankerPossLaizi.Add(tian23bei[1]);
+        bankerPossLaizi.Add(goldCardVal[1]);
         List<byte> setCaifuLaizi = new List<byte>();
         PaiArr.SetLaizi(bankerPossLaizi, setCaifuLaizi);
 
@@ -227,7 +227,7 @@ public class GameMsg : MonoBehaviour
                 myHandsPai[idx2] = tmpPai;
             }
 
-            GameRun.Self.G_Begin(zhuangUiPos, caifuPai, myHandsPai, tian23bei);
+            GameRun.Self.G_Begin(zhuangUiPos, saizi, myHandsPai, goldCardVal);
         }
     }
 
@@ -249,14 +249,14 @@ public class GameMsg : MonoBehaviour
     void DealMsg_4_20(MessageDate msg)
     {
         byte siteID = msg.ReadByte();
-        // In this message the operation and the sound arrive as 4-byte ints, whereas message 21
+        // In this message the operation and the tiles left arrive as 4-byte ints, whereas message 21
         // sends the operation as a single byte.
         PaiOper oper = (PaiOper)msg.ReadInt32();
         byte pai = msg.ReadByte();
-        int sound = msg.ReadInt32();
+        int leftnum = msg.ReadInt32();
         byte uiPos = Desk.GetPlayerIndexBySiteId(siteID);
 
-        GameRun.Self.G_Qipai(uiPos, oper, pai, sound);
+        GameRun.Self.G_Qipai(uiPos, oper, pai, leftnum);
     }
 
     //服务器跟随广播玩家出牌
@@ -265,10 +265,10 @@ public class GameMsg : MonoBehaviour
         byte siteID = msg.ReadByte();
         PaiOper oper = (PaiOper)msg.ReadByte();
         byte pai = msg.ReadByte();
-        byte idx = msg.ReadByte();
+        byte hold = msg.ReadByte();
         byte uiPos = Desk.GetPlayerIndexBySiteId(siteID);
 
-        GameRun.Self.G_Oper(uiPos, oper, pai, idx);
+        GameRun.Self.G_Oper(uiPos, oper, pai, hold);
     }
 
     void DealMsg_4_22(MessageDate msg)
@@ -279,9 +279,9 @@ public class GameMsg : MonoBehaviour
         long haidilao = msg.ReadInt64();
         long qianggang = msg.ReadInt64();
 
-        byte hePlay = Desk.GetPlayerIndexBySiteId(askSiteID);
+        byte uiPos = Desk.GetPlayerIndexBySiteId(askSiteID);
         // The win-check reply is used only when it answers the local player's request.
-        if (hePlay == 0)
+        if (uiPos == 0)
         {
             GameRun.Self.mjHelper.AskHuCallBack(pai, huPai, haidilao, qianggang);
         }
@@ -575,8 +575,8 @@ public class GameMsg : MonoBehaviour
             indexP += cou;
         }
 
-        byte[] DeskPai = new byte[4];
-        msg.ReadDate(ref DeskPai);
+        byte[] saizi = new byte[4];
+        msg.ReadDate(ref saizi);
 
         List<byte> bankerPossLaizi = new List<byte>();
         List<byte> setCaifuLai = new List<byte>();
@@ -595,22 +595,22 @@ public class GameMsg : MonoBehaviour
         msg.ReadDate(ref WastePai);
 
         byte QimenCount = msg.ReadByte();
-        List<byte[]> pengList = new List<byte[]>();
-        byte BackLaizi = 0;
+        List<byte[]> dachuArr = new List<byte[]>();
+        byte lastpai = 0;
         for (int i = 0; i < QimenCount; i++)
         {
             byte[] list = new byte[4];
             msg.ReadDate(ref list);
-            pengList.Add(list);
-            // Only the third byte of the last meld is kept as BackLaizi; with no melds it stays 0.
+            dachuArr.Add(list);
+            // Only the third byte of the last entry is kept as lastpai; with no entries it stays 0.
             if (i == QimenCount - 1)
             {
-                BackLaizi = list[2];
+                lastpai = list[2];
             }
         }
 
-        byte siteId = msg.ReadByte();
-        byte playCount = msg.ReadByte();
+        byte waitfor = msg.ReadByte();
+        byte leftNum = msg.ReadByte();
 
         byte zhuangsiteID = msg.ReadByte();
         GameRun.Self.ZhuangSiteID = zhuangsiteID;
@@ -619,7 +619,7 @@ public class GameMsg : MonoBehaviour
         int curGongxian = (int)msg.ReadInt32(); //传过来的是与财神的公献值
         int gxRate = Desk.BaseRate; //总的要除以的值
         // bankerPossLaizi[0] throws if the server sends a wildcard count of 0.
-        GameRun.Self.G_ReConnect(cardArr, myHandsPai, playCount, zhuangpos, DeskPai, curGongxian, gxRate, pengList, siteId, BackLaizi, bankerPossLaizi[0], tian);
+        GameRun.Self.G_ReConnect(cardArr, myHandsPai, leftNum, zhuangpos, saizi, curGongxian, gxRate, dachuArr, waitfor, lastpai, bankerPossLaizi[0], tian);
     }
     void DealMsg_4_100(MessageDate msg)
     {
