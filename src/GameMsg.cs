@@ -8,10 +8,6 @@ using UnityEngine;
 /// </summary>
 public class GameMsg : MonoBehaviour
 {
-    public GameMsg()
-    {
-    }
-
     private static GameMsg self = null;
     public static GameMsg Self
     {
@@ -94,7 +90,7 @@ public class GameMsg : MonoBehaviour
         MessageDate msg = new MessageDate(); MessageManage.InitMessageHead(msg, 4, 1);
         // The ready flag goes out as one byte: 20 for ready, 10 for not ready.
         byte state = 10;
-        if (isReady == true) state = 20;
+        if (isReady) state = 20;
         msg.WriteDate(state);
 
         MessageManage.SendMessage(msg);
@@ -198,7 +194,7 @@ public class GameMsg : MonoBehaviour
         PaiArr.SetLaizi(bankerPossLaizi, setCaifuLaizi);
 
         // This byte is read only to keep the stream aligned and is not used.
-        byte tmp = msg.ReadByte();
+        msg.ReadByte();
 
         byte cards = msg.ReadByte(); //本人手牌
         List<byte> myHandsPai = new List<byte>();
@@ -409,11 +405,11 @@ public class GameMsg : MonoBehaviour
         {
             if (tmp.getHaidilao(ret.huType))
             {
-                SoundHelper.Self.PlayOper((byte)ret.WinIdx, PaiOper.OPER_HU, 62);
+                SoundHelper.Self.PlayOper(ret.WinIdx, PaiOper.OPER_HU, 62);
             }
             else
             {
-                SoundHelper.Self.PlayOper((byte)ret.WinIdx, PaiOper.OPER_HU, 61);
+                SoundHelper.Self.PlayOper(ret.WinIdx, PaiOper.OPER_HU, 61);
             }
         }
         // dianpaosite has a slot only for positions 0 to 3; for other values the byte is still
@@ -428,7 +424,7 @@ public class GameMsg : MonoBehaviour
         }
 
         // 1 and 2 are the two protected states; 0 is none.
-        ret.baoHu = (msg.ReadByte() > 0 ? true : false); //0.没有保护 1.可以关闭保护 2.不能关闭保护
+        ret.baoHu = msg.ReadByte() > 0; //0.没有保护 1.可以关闭保护 2.不能关闭保护
 
         byte count = msg.ReadByte();
         ret.MyHandsPai = new List<byte[]>();
@@ -487,8 +483,7 @@ public class GameMsg : MonoBehaviour
         }
 
         byte playercou = msg.ReadByte(); //玩家数量
-        byte[] playSiteIds = new byte[playercou];
-        if (ret.WinIdx < 4 && ret.dianpaosite[ret.WinIdx] == 0 && ret.baoHu == true)
+        if (ret.WinIdx < 4 && ret.dianpaosite[ret.WinIdx] == 0 && ret.baoHu)
         {
             DayTaskWWW.Self.T37();
         }
@@ -616,7 +611,7 @@ public class GameMsg : MonoBehaviour
         GameRun.Self.ZhuangSiteID = zhuangsiteID;
         byte zhuangpos = Desk.GetPlayerIndexBySiteId(zhuangsiteID);
 
-        int curGongxian = (int)msg.ReadInt32(); //传过来的是与财神的公献值
+        int curGongxian = msg.ReadInt32(); //传过来的是与财神的公献值
         int gxRate = Desk.BaseRate; //总的要除以的值
         // bankerPossLaizi[0] throws if the server sends a wildcard count of 0.
         GameRun.Self.G_ReConnect(cardArr, myHandsPai, leftNum, zhuangpos, saizi, curGongxian, gxRate, dachuArr, waitfor, lastpai, bankerPossLaizi[0], tian);

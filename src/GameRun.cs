@@ -133,8 +133,7 @@ public class GameRun : MonoBehaviour
     /// </summary>
     public void showPay()
     {
-        LimitCoin curr_llm = Room.GetRoomTypeByRoomIndex(Room.currRoomInfo.roomIndex).LimitCoin[Room.currRoomInfo.coinType];
-        long limitmin = curr_llm.limitMin;
+        long limitmin = Room.GetRoomTypeByRoomIndex(Room.currRoomInfo.roomIndex).LimitCoin[Room.currRoomInfo.coinType].limitMin;
 
         // The top-up window appears only for coin type 0 when the player's coins are below the
         // room minimum.
@@ -946,7 +945,7 @@ public class GameRun : MonoBehaviour
             {
                 playerDeskPai.Fapai(4, true);
                 playerHandsPai.Fapai(zhuangIdx, j * 4 + 1, 4);
-                zhuangIdx = ((byte)((zhuangIdx + 1) % 4));
+                zhuangIdx = (byte)((zhuangIdx + 1) % 4);
                 yield return new WaitForSeconds(aniDeltaTime);
             }
         }
@@ -958,14 +957,14 @@ public class GameRun : MonoBehaviour
         playerHandsPai.Fapai(zhuangIdx, 13, 1);
         playerHandsPai.Fapai(zhuangIdx, 0, 1);
 
-        zhuangIdx = ((byte)((zhuangIdx + 1) % 4));
+        zhuangIdx = (byte)((zhuangIdx + 1) % 4);
         yield return new WaitForSeconds(aniDeltaTime);
 
         for (int i = 0; i < 3; i++)
         {
             playerDeskPai.Fapai(1, true);
             playerHandsPai.Fapai(zhuangIdx, 13, 1);
-            zhuangIdx = ((byte)((zhuangIdx + 1) % 4));
+            zhuangIdx = (byte)((zhuangIdx + 1) % 4);
             yield return new WaitForSeconds(aniDeltaTime);
         }
         // Dealing is reported to the server only after every tile animation has been scheduled.

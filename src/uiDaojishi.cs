@@ -82,7 +82,7 @@ public class uiDaojishi : MonoBehaviour {
 
 				// The value is truncated, and the shown number is left+1, so 4.3 s left displays
 				// "5". Numbers appear only for the last 5 seconds and never in auto state.
-				int left=(int)((expAniTime-passTime));
+				int left=(int)(expAniTime-passTime);
 				cover.width=(int) Mathf.Lerp(8.0f,190f,passTime/expAniTime);
 				if(left<5&&!isAutoState){
 					// This fires once per whole second, not every physics step.
