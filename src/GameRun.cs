@@ -532,13 +532,13 @@ public class GameRun : MonoBehaviour
         {
             ctrCamera.Shake(oper);
         }
-        // A discard whose hold flags set CanDo[4] is handled as a gold card operation. Because of
-        // that, the normal operation effect and sound below are skipped for it.
+        // A discard whose hold flags set CanDo[MJHelper.GOLD] is handled as a gold card operation.
+        // Because of that, the normal operation effect and sound below are skipped for it.
         if (oper == PaiOper.OPER_CHUPAI)
         {
             // goldPai 客制化
             mjHelper.setClientCanDo(hold);
-            if (mjHelper.CanDo[4])
+            if (mjHelper.CanDo[MJHelper.GOLD])
             {
                 oper = PaiOper.OPER_LAIZIG;
             }

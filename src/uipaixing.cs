@@ -52,12 +52,12 @@ public class UIpaixing : MonoBehaviour {
                             maJiang[j].transform.localScale = new Vector3(100, 100, 100);
                             switch (value[i][2])
                             {
-                                case 8:
-                                case 9:
+                                case (byte)PaiOper.OPER_MGANG:
+                                case (byte)PaiOper.OPER_BGANG:
                                     maJiang[j].transform.localEulerAngles = new Vector3(45, -180, -180);
-                                    // For kinds 8 and 9, a fourth tile is stacked over the second
-                                    // one, raised by PaiInterval and pushed back by 16. It takes
-                                    // an extra slot but adds no width.
+                                    // For a melded or an added gang, a fourth tile is stacked over
+                                    // the second one, raised by PaiInterval and pushed back by 16.
+                                    // It takes an extra slot but adds no width.
                                     if (l == 1)
                                     {
                                         maJiang[j].SetLaizi(laiziPaiVal);
@@ -69,7 +69,7 @@ public class UIpaixing : MonoBehaviour {
                                         maJiang[j].transform.localScale = new Vector3(100, 100, 100);
                                     }
                                     break;
-                                case 10:
+                                case (byte)PaiOper.OPER_AGANG:
                                     maJiang[j].transform.localEulerAngles = new Vector3(45, 180, 0);
                                     if (l == 1)
                                     {
@@ -82,7 +82,7 @@ public class UIpaixing : MonoBehaviour {
                                         maJiang[j].transform.localScale = new Vector3(100, 100, 100);
                                     }
                                     break;
-                                case 7:
+                                case (byte)PaiOper.OPER_PENG:
                                     maJiang[j].transform.localEulerAngles = new Vector3(45, -180, -180);
                                     break;
                             }
