@@ -245,8 +245,8 @@ public class GameMsg : MonoBehaviour
     void DealMsg_4_20(MessageDate msg)
     {
         byte siteID = msg.ReadByte();
-        // In this message the operation and the tiles left arrive as 4-byte ints, whereas message 21
-        // sends the operation as a single byte.
+        // In this message the operation and the tiles left arrive as 4-byte ints, whereas message
+        // 21 sends the operation as a single byte.
         PaiOper oper = (PaiOper)msg.ReadInt32();
         byte pai = msg.ReadByte();
         int leftnum = msg.ReadInt32();
